@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LimitText : DALLETROBase {
+
+	public string OriginText;
+	public LockFloat ShowOutLenth;
+	public Text Shower;
+	public int CheckedIndex;
+	public bool Over;
+	public float ShowOneTextPerSecond = 5;
+
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		ShowOutLenth.min =0;
+		// Bounds are refreshed every frame so a new text's length is used.
+		ShowOutLenth.max = OriginText.Length;
+		// Unscaled time keeps the reveal going while timeScale is 0.
+		ShowOutLenth.V += Time.unscaledDeltaTime * ShowOneTextPerSecond;
+		int temp = (int)ShowOutLenth.V;
+		string useText = OriginText.Substring(0,temp);
+
+		if(CheckedIndex < temp) {
+			// Each space or newline adds an extra step, so it passes without a visible pause.
+			for(int i=CheckedIndex;i<temp;i++){
+				if(OriginText[i] == '\n' || OriginText[i] == ' ')
+					ShowOutLenth.V++;
+			}
+			CheckedIndex = temp;
+		}
+
+		if(useText != Shower.text) {
+			Shower.text = TextFunction.LineReverse(useText);
+			Shower.text = TextFunction.LineToCarry(Shower.text);
+		}
+		Over = ShowOutLenth.V == ShowOutLenth.max;
+	}
+	public void SetNewText(string Text){
+		OriginText = Text;
+		ShowOutLenth.V =0;
+	}
+	public void ShowFullText() {
+		ShowOutLenth.V = ShowOutLenth.max;
+	}
+}
