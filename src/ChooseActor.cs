@@ -33,14 +33,14 @@ public class ChooseActor : MonoBehaviour {
 	}
 	public void Left(){
 		index--;
-		gIndex = index;
 		index = ValueControl.Lock(index,0,Positions.Length-1);
+		gIndex = index;
 		UpdateButton();
 	}
 	public void Right(){
 		index++;
-		gIndex = index;
 		index = ValueControl.Lock(index,0,Positions.Length-1);
+		gIndex = index;
 		UpdateButton();
 	}
 }

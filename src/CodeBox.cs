@@ -1,4 +1,5 @@
 using UnityEngine;
+using t = TimeControl;
 
 public class SaveBox1 : DALLETROBase
 {

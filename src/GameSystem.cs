@@ -56,7 +56,7 @@ public class GameSystem : DALLETROBase {
 
 	public int FireCount;
 
-	public ValueControl meterControl;
+	public LockFloat meterControl;
 	public GameObject meterPlate1,meterPlate2,meterPlate3,shine;
 	public GameObject SkillOK;
 
@@ -167,7 +167,7 @@ public class GameSystem : DALLETROBase {
 
 		// Meter plates switch at 1/3, 2/3 and 1. All are hidden before one is shown, so only one
 		// stays active. Below 1/3 nothing changes.
-		if(meterControl.v >=1) {
+		if(meterControl.Value >=1) {
 			if(!meterPlate3.activeSelf) {
 				meterPlate1.SetActive(false);
 				meterPlate2.SetActive(false);
@@ -176,7 +176,7 @@ public class GameSystem : DALLETROBase {
 				shine.SetActive(true);
 			}
 		}
-		else if (meterControl.v>=2/3f) {
+		else if (meterControl.Value>=2/3f) {
 			if(!meterPlate2.activeSelf) {
 				meterPlate1.SetActive(false);
 				meterPlate2.SetActive(false);
@@ -184,7 +184,7 @@ public class GameSystem : DALLETROBase {
 				meterPlate2.SetActive(true);
 			}
 		}
-		else if(meterControl.v>=1/3f) {
+		else if(meterControl.Value>=1/3f) {
 			if(!meterPlate1.activeSelf) {
 				meterPlate1.SetActive(false);
 				meterPlate2.SetActive(false);
@@ -206,7 +206,7 @@ public class GameSystem : DALLETROBase {
 		// meter.
 		if(!noAdd && tar.Spec == 0) {
 			if(!LockShowNumberJump)
-				meterControl.v += 0.05f;
+				meterControl.Value += 0.05f;
 			Score++;
 
 			// Every tenth point gets the big effect: score 20 is big, 21 is small.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using ResourceLoader;
+using static ResourceLoader;
 
 public class ImageBlur : MonoBehaviour {
  	public Image image;

@@ -19,15 +19,15 @@ public class LimitText : DALLETROBase {
 		// Bounds are refreshed every frame so a new text's length is used.
 		ShowOutLenth.max = OriginText.Length;
 		// Unscaled time keeps the reveal going while timeScale is 0.
-		ShowOutLenth.V += Time.unscaledDeltaTime * ShowOneTextPerSecond;
-		int temp = (int)ShowOutLenth.V;
+		ShowOutLenth.Value += Time.unscaledDeltaTime * ShowOneTextPerSecond;
+		int temp = (int)ShowOutLenth.Value;
 		string useText = OriginText.Substring(0,temp);
 
 		if(CheckedIndex < temp) {
 			// Each space or newline adds an extra step, so it passes without a visible pause.
 			for(int i=CheckedIndex;i<temp;i++){
 				if(OriginText[i] == '\n' || OriginText[i] == ' ')
-					ShowOutLenth.V++;
+					ShowOutLenth.Value++;
 			}
 			CheckedIndex = temp;
 		}
@@ -36,13 +36,13 @@ public class LimitText : DALLETROBase {
 			Shower.text = TextFunction.LineReverse(useText);
 			Shower.text = TextFunction.LineToCarry(Shower.text);
 		}
-		Over = ShowOutLenth.V == ShowOutLenth.max;
+		Over = ShowOutLenth.Value == ShowOutLenth.max;
 	}
 	public void SetNewText(string Text){
 		OriginText = Text;
-		ShowOutLenth.V =0;
+		ShowOutLenth.Value =0;
 	}
 	public void ShowFullText() {
-		ShowOutLenth.V = ShowOutLenth.max;
+		ShowOutLenth.Value = ShowOutLenth.max;
 	}
 }

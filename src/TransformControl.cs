@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using t = TimeControl;
 
 /// <summary>
 /// Moves Subject from keys, or follows or flees Target, using translate, smooth damp or rigidbody

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using t = TimeControl;
 
 /// <summary>
 /// Runs one comma-separated command per frame from WaitToDo, e.g. "wait,2.5" holds for 2.5 seconds

@@ -7,7 +7,7 @@ public static class exString
     /// <param name="FindWord"></param>
     public static int CountOccurrences(this string r, string FindWord)
     {
-        return r.Length - r.Kill(FindWord).Length;
+        return (r.Length - r.Kill(FindWord).Length) / FindWord.Length;
     }
     public static string Kill(this string r, string kill)
     {
