@@ -235,6 +235,7 @@ public static class Program
         game.DeathRange.GetComponent<BoxCollider>().size = new Vector3(14, 10, 1);
         game.TimeEM = Make<TimeEffectManager>("TimeEffectManager", null, 0, 0);
         game.aBGMManger = bgm;
+        game.destroy_fire = AudioClip.Create("destroy_fire", 22050, 1, 44100, false);
 
         CharaterSwitch actors = Make<CharaterSwitch>("Actors", play.transform, -5, -2);
         actors.actorz = Enumerable.Range(0, 3).Select(i => Make("Actor" + i, actors.transform, 0, 0)).ToArray();
