@@ -99,7 +99,6 @@ namespace UnityEngine
     {
         internal readonly Queue<float> values = new Queue<float>();
         public bool isWriting;
-        public bool isReading { get { return !isWriting; } }
         public void Serialize(ref float value)
         {
             if (isWriting) values.Enqueue(value);
