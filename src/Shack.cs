@@ -1,22 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// While enabled, shakes its object around where it stood at Start; reback puts it there again.
+/// While enabled, shakes its object around where it stands; reback takes the last shake off again.
 /// </summary>
 public class Shack : MonoBehaviour {
 
 	public float Strength = 0.1f;
-	Vector3 origin;
-
-	void Start () {
-		origin = transform.position;
-	}
+	Vector3 offset;
 
 	void Update () {
-		transform.position = origin + (Vector3)stochastic.Cicle(Strength);
+		Vector3 next = stochastic.Cicle(Strength);
+		transform.position += next - offset;
+		offset = next;
 	}
 
 	public void reback () {
-		transform.position = origin;
+		transform.position -= offset;
+		offset = Vector3.zero;
 	}
 }

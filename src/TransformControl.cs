@@ -169,7 +169,7 @@ public class TransformControl : MonoBehaviour
             switch (moveType)
             {
                 case MoveType.Rigid:
-                    RigidMove(Go, realSpeed);
+                    RigidMove((Target.position - Subject.position).normalized, realSpeed);
                     break;
                 case MoveType.Translate:
 

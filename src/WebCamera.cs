@@ -8,7 +8,7 @@ public class WebCamera
 {
     private static WebCamTexture webCamTexture;
 
-    public static void SetWebCameraAt(Texture Renderer)
+    public static void SetWebCameraAt(ref Texture Renderer)
     {
         // Uses the default camera device.
         webCamTexture = new WebCamTexture();

@@ -216,6 +216,14 @@ public class InputTests
         Assert.InRange(c.transform.position.x, 1.6f, 2.9f);
         Host.Run(2);
         Assert.Equal(3, c.transform.position.x, 2);
+        c.moveType = TransformControl.MoveType.Rigid;
+        Rigidbody2D body = c.gameObject.AddComponent<Rigidbody2D>();
+        c.transform.position = new Vector3(-1, -2, 0);
+        Host.Step(1 / 60f);
+        Assert.Equal(new Vector2(60, 0), body.velocity);
+        c.controleType = TransformControl.ControlType.Away;
+        Host.Step(1 / 60f);
+        Assert.Equal(new Vector2(-60, 0), body.velocity);
         UnityEngine.Object.Destroy(c.Target.gameObject);
         Host.Run(0.05f);
         Assert.Equal(TransformControl.ControlType.Disable, c.controleType);

@@ -424,7 +424,9 @@ public class LibraryTests
         gizmo.SendMessage("OnDrawGizmos");
         Assert.Equal(new Vector3(1, 2, 0), Gizmos.drawn[0].center);
         Assert.Equal(new Vector3(0.2f, 0.2f, 0.2f), Gizmos.drawn[0].size);
-        WebCamera.SetWebCameraAt(null);
+        Texture screen = null;
+        WebCamera.SetWebCameraAt(ref screen);
+        Assert.True(((WebCamTexture)screen).isPlaying);
         gizmo.AddComponent<WebCameraUser>();
         Host.Step(0.1f);
         Assert.False(WebCamera.CanUseWebCam);

@@ -114,6 +114,10 @@ public class SoundTests
         Assert.Equal(new Vector3(1, 2, 0), g.transform.position);
         Assert.Equal(1, effect.bgm.volume);
         Assert.False(effect.noise.enabled);
+        g.transform.position = new Vector3(3, 4, 0);
+        effect.PlayEffect();
+        Host.Run(1.75f);
+        Assert.Equal(new Vector3(3, 4, 0), g.transform.position);
     }
 
     [Fact]
