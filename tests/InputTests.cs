@@ -68,6 +68,7 @@ public class InputTests
         Play.New(prefs);
         SaveBox1 first = Play.Make("save").AddComponent<SaveBox1>();
         int test1 = MainSave.mainSaveData.test1;
+        SaveStorage.InTimeSave = false;
         Assert.Equal(1, first.OpenGameCount);
         Assert.Equal(TimeSpan.Zero.ToString(), first.MaxPlayDateDelta);
         Host.Run(2);

@@ -16,6 +16,7 @@ static class Play
         GameSystem.restart = false;
         ChooseActor.gIndex = 0;
         sound.Volume_MultiplyType = 1;
+        SaveStorage.InTimeSave = true;
         TimeControl.myTimeState = TimeControl.MyTimeState.Playing;
     }
 

@@ -27,10 +27,12 @@ public class SoundTests
         Assert.Same(a, music.clip);
         Host.Run(0.6f);
         Assert.Same(b, music.clip);
+        Assert.InRange(music.time, 0, 0.2f);
         Assert.Equal(AudioControl.State.Uping, BGM.nowState);
         Assert.Single(Host.Objects, g => g.name == "BGM");
         BGM.StrongPlay("a");
         Assert.Same(a, music.clip);
+        Assert.Equal(0, music.time);
         Assert.True(music.loop);
         Assert.False(BGM.IsAlready);
         music.loop = false;
@@ -62,7 +64,7 @@ public class SoundTests
     {
         Play.New();
         GameObject prefab = Host.Put("peer", new GameObject("peer"));
-        prefab.AddComponent<NetworkView>().owner = new NetworkPlayer { guid = "owner" };
+        prefab.AddComponent<NetworkView>();
         SameWorkMusic same = prefab.AddComponent<SameWorkMusic>();
         same.Music = prefab.AddComponent<AudioSource>();
         same.Music.clip = Play.Clip("song", 10);
@@ -71,11 +73,14 @@ public class SoundTests
         GameObject other = UnionScene.AddUnder(prefab, Play.Make("peers", 2, 0));
         NetworkView view = other.GetComponent<NetworkView>();
         view.isMine = false;
+        view.owner = new NetworkPlayer { guid = "owner" };
         view.viewID = mine.GetComponent<NetworkView>().viewID;
         mine.GetComponent<AudioSource>().Play();
         Host.Run(1);
         Assert.InRange(other.GetComponent<AudioSource>().time, 0.5f, 1);
-        Assert.True(mine.AddComponent<DALLETROBase>().CreateByI);
+        DALLETROBase me = mine.AddComponent<DALLETROBase>();
+        Assert.True(me.CreateByI);
+        Assert.NotEmpty(me.Creater.guid);
         DALLETROBase peer = other.AddComponent<DALLETROBase>();
         Assert.False(peer.CreateByI);
         Assert.Equal("owner", peer.Creater.guid);

@@ -27,7 +27,9 @@ namespace UnityEngine
     // Time runs while playing: it wraps when looping and stops at the clip's end otherwise.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
+        AudioClip audioClip;
+        // A new clip stops the source; it plays from its start.
+        public AudioClip clip { get { return audioClip; } set { audioClip = value; time = 0; isPlaying = false; } }
         public float volume = 1;
         public bool loop;
         public float time;

@@ -131,6 +131,8 @@ namespace UnityEngine
         internal static void Quit()
         {
             foreach (MonoBehaviour m in Find<MonoBehaviour>(false)) Call(m, "OnApplicationQuit", none);
+            // The player writes the prefs out when it quits.
+            PlayerPrefs.Save();
             Quitted = true;
         }
 
@@ -350,6 +352,8 @@ namespace UnityEngine
             {
                 if (p.Key is GameObject) ((GameObject)p.Value).active = ((GameObject)p.Key).active;
                 else if (!(p.Key is Transform)) CopyFields(p.Key, p.Value, map);
+                // AudioSource.clip is a property, which the serializer above passes over.
+                if (p.Key is AudioSource) ((AudioSource)p.Value).clip = ((AudioSource)p.Key).clip;
                 if (p.Key is Behaviour) ((Behaviour)p.Value).enabled = ((Behaviour)p.Key).enabled;
             }
             c.name = g.name + "(Clone)";

@@ -105,9 +105,10 @@ namespace UnityEngine
             else value = values.Dequeue();
         }
     }
-    // Acts on this machine only.
+    // Acts on this machine only: its copies are owned by this machine's player.
     public static class Network
     {
+        static readonly NetworkPlayer player = new NetworkPlayer { guid = Guid.NewGuid().ToString() };
         public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
         {
             GameObject g = (GameObject)Object.Instantiate(prefab);
@@ -116,6 +117,7 @@ namespace UnityEngine
             foreach (NetworkView v in g.components.FindAll(c => c is NetworkView))
             {
                 v.isMine = true;
+                v.owner = player;
                 v.viewID = ++Host.lastViewID;
             }
             return g;
