@@ -47,6 +47,8 @@ public class FirstHandle : MonoBehaviour {
 
 	protected IEnumerator CollapsePoetry() {
 		PoetryAr.Play("rShowPoetry");
+		// The new state shows in the state info from the next frame on.
+		yield return null;
 		yield return new WaitForSeconds(PoetryAr.GetCurrentAnimatorStateInfo(0).length);
 		RealGameStart();
 	}

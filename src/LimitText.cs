@@ -41,6 +41,7 @@ public class LimitText : DALLETROBase {
 	public void SetNewText(string Text){
 		OriginText = Text;
 		ShowOutLenth.Value =0;
+		CheckedIndex =0;
 	}
 	public void ShowFullText() {
 		ShowOutLenth.Value = ShowOutLenth.max;

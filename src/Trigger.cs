@@ -64,7 +64,7 @@ public static class Trigger
         {
             // Returns true when t equals the stored previous value. The new value is stored either
             // way.
-            bool Result = old.Equals(t);//1參數是隱含 0 1 正確的
+            bool Result = Equals(old, t);//1參數是隱含 0 1 正確的
             old = t;
             return Result;
         }

@@ -15,7 +15,7 @@ public static class ValueControl
     public static float Lock01no1(float v)
     {
         // Upper bound is just under 1.
-        return Lock(v, 0, 1 - Mathf.Epsilon);
+        return Lock(v, 0, 0.99999994f);
     }
     /// <summary>
     /// 內滿無外溢，鎖定值域01 內無.ok

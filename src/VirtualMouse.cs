@@ -89,10 +89,11 @@ public class VirtualMouse : DALLETROBase
 		if (!ShowSystemMouse)
 		{
 			Cursor.visible = false;
+			Cursor.SetCursor(NoCursor, Vector2.zero, CursorMode.Auto);
 		}
 		else
 		{
-			Cursor.SetCursor(NoCursor, Vector2.zero, CursorMode.Auto);
+			Cursor.visible = true;
 		}
 	}
 }

@@ -82,7 +82,7 @@ public class WorkSequencer : MonoBehaviour
 				break;
 			case "wait": //等多久後到下一位
 				// Parsed every frame; a missing or non-numeric argument throws here.
-				float TimeToWait = float.Parse(Command[1]);
+				float TimeToWait = float.Parse(Command[1], System.Globalization.CultureInfo.InvariantCulture);
 				if (WorkedTime >= TimeToWait) NextWork();
 				break;
 

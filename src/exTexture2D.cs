@@ -8,6 +8,7 @@ public static class exTexture2D
         // GetPixels counts from the bottom-left, so cutout.y is measured from the bottom row.
         Color[] setColors = origin.GetPixels(cutout.x, cutout.y, cutout.w, cutout.h);
         retTex.SetPixels(setColors);
+        retTex.Apply();
         return retTex;
     }
 }

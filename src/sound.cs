@@ -78,11 +78,12 @@ public class sound
         gameObject.transform.localPosition = Vector3.zero;
         // 新增新的物件，類型是聲音元件
         AudioSource audioSource = gameObject.AddComponent<AudioSource>();
-        // Plays an Instantiate copy, so each call makes a new clip object.
+        // Plays an Instantiate copy, so each call makes a new clip object; it goes with its source.
         audioSource.clip = Object.Instantiate(Sound);
         audioSource.volume = Volume_MultiplyType;
         audioSource.Play();
         Object.Destroy(gameObject, audioSource.clip.length);
+        Object.Destroy(audioSource.clip, audioSource.clip.length);
         return audioSource;
     }
 

@@ -141,7 +141,7 @@ public class GameTests
     {
         GameSystem game = Play.Round();
         SkillA skill = Find<SkillA>();
-        Play.Do("press GameSystem TogglePause", "wait 2", "click 160 360");
+        Play.Do("wait 0.1", "press GameSystem TogglePause", "wait 2", "click 160 360");
         Assert.Equal(0, Time.timeScale);
         Assert.True(game.pauseGObj.activeSelf);
         Assert.Equal("29", game.TimeText.text);

@@ -58,7 +58,7 @@ public class InputTests
         shown.ShowSystemMouse = true;
         shown.NoCursor = new Texture2D(1, 1);
         Host.Step(0.1f);
-        Assert.Same(shown.NoCursor, Cursor.texture);
+        Assert.True(Cursor.visible);
     }
 
     [Fact]

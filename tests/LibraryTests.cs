@@ -244,6 +244,11 @@ public class LibraryTests
         public bool Equals(Level a, Level b) { return a.n == b.n; }
         public int GetHashCode(Level a) { return a.n; }
     }
+    class Mark : IEqualityComparer<Mark>
+    {
+        public bool Equals(Mark a, Mark b) { return a == b; }
+        public int GetHashCode(Mark a) { return 0; }
+    }
 
     [Fact]
     public void TriggersFireByTimeAndByCount()
@@ -267,6 +272,10 @@ public class LibraryTests
         Trigger.State<Level> state = new Trigger.State<Level>();
         Assert.True(state.SetAndCheckChange(new Level()));
         Assert.False(state.SetAndCheckChange(new Level { n = 1 }));
+        Trigger.State<Mark> marks = new Trigger.State<Mark>();
+        Mark mark = new Mark();
+        Assert.False(marks.SetAndCheckChange(mark));
+        Assert.True(marks.SetAndCheckChange(mark));
     }
 
     [Fact]
@@ -398,6 +407,7 @@ public class LibraryTests
         Assert.Equal(new[] { 0, 0.25f, 0.5f, 0.75f, 0, 0.25f, 0.5f, 0.75f }, g.GetPixels().Select(p => p.r));
         Texture2D cut = g.Cut(new geometry.PixelRect { x = 1, y = 1, w = 2, h = 1 });
         Assert.Equal(new[] { 0.25f, 0.5f }, cut.GetPixels().Select(p => p.r));
+        Assert.True(cut.applied);
     }
 
     [Fact]

@@ -55,8 +55,8 @@ public class SoundTests
         Assert.True(new[] { byName, byClip, bgm, easy }.All(s => s.transform.parent == listener.transform && s.volume == 0.5f && s.isPlaying));
         Assert.Equal("hit(Clone)", easy.clip.name);
         Host.Run(1.1f);
-        Assert.False(byName || byClip || easy);
-        Assert.True(bgm);
+        Assert.False(byName || byClip || easy || easy.clip);
+        Assert.True(bgm && hit);
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using UnityEngine;
 
 namespace Test
 {
-    [HideInInspector]
     public class MouseTester : MonoBehaviour
     {
         public Vector2 Max;

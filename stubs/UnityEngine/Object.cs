@@ -165,6 +165,5 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { }
-    public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }
