@@ -3,17 +3,17 @@ using UnityEngine;
 public class DelayDo : MonoBehaviour {
 
 	public Trigger.Time timer;
-	bool temp;
+	bool armed;
 
 	public MonoBehaviour targetBehaviour;
 	void Update () {
 		// The first trigger only arms the flag. The target is enabled on the second trigger.
 		if(timer.Trigger()){
-			if(temp) {
+			if(armed) {
 				targetBehaviour.enabled = true;
 				enabled = false;
 			}
-			temp = true;
+			armed = true;
 		}
 	}
 }

@@ -39,8 +39,8 @@ public class GameSystem : DALLETROBase {
 	public float AddNeedScore = 5;
 	public float NeedScore2 = 25;
 	public float AddNeedScore2 = 25;
-	float v;
-	float gettle = -1;
+	float smoothVelocity;
+	float scoreAtLastRaise = -1;
 
 	public GameObject WhenKillOne;
 	public GameObject TargetTo;
@@ -87,22 +87,22 @@ public class GameSystem : DALLETROBase {
 	#endregion
 
 	#region Instance
-	static GameSystem mThe = null;
+	static GameSystem mInstance = null;
 
 	/// <summary>
 	/// Found lazily on first use, then cached. Start also stores this instance.
 	/// </summary>
 	public static GameSystem Instance {
 		get {
-			if(!mThe)
-				mThe = FindObjectOfType<GameSystem>();
-			return mThe;
+			if(!mInstance)
+				mInstance = FindObjectOfType<GameSystem>();
+			return mInstance;
 		}
 	}
 	#endregion
 
 	void Start () {
-		mThe = this;
+		mInstance = this;
 		meterPlate1.SetActive(false);
 		meterPlate2.SetActive(false);
 		meterPlate3.SetActive(false);
@@ -119,7 +119,7 @@ public class GameSystem : DALLETROBase {
 
 		// The shown score eases toward the real one. The label's initial text serves as the number
 		// format.
-		mScore = Mathf.SmoothDamp(mScore,Score,ref v,0.3f);
+		mScore = Mathf.SmoothDamp(mScore,Score,ref smoothVelocity,0.3f);
 		ScoreText.text = mScore.ToString(FormatScore);
 
 		// Time effect rises linearly from 0 at score 0 to 1 at a shown score of 50. Lerp caps it
@@ -151,8 +151,8 @@ public class GameSystem : DALLETROBase {
 		if(GameOver)
 			return;
 
-		if(gettle < Score && Score > NeedScore2 && Score > 0) {
-			gettle = Score;
+		if(scoreAtLastRaise < Score && Score > NeedScore2 && Score > 0) {
+			scoreAtLastRaise = Score;
 			NeedScore2 +=AddNeedScore2;
 		}
 		if(!ScoreGet.activeSelf && Score >=50) {

@@ -37,28 +37,28 @@ public class ImageNumberRenderer : MonoBehaviour {
 					int per = (int)Mathf.Pow(10,i+1);
 					// Renderer i shows the digit at place 10^i. For 345: i=0 gives 5, i=1 gives
 					// (45-5)*10/100=4, i=2 gives (345-4)*10/1000=3.
-					int nowin = ((int)Number%per - lastNum) *10/per;
+					int digit = ((int)Number%per - lastNum) *10/per;
 
-					t.sprite = GetImageByValue(nowin);
-					lastNum = nowin;
+					t.sprite = GetImageByValue(digit);
+					lastNum = digit;
 				}
 			}else{
 				t.gameObject.SetActive(false);
 			}
 		}
 
-		bool temp = false;
+		bool nonZeroSeen = false;
 		if(!ShowZero){
 			// Hides zero digits from the highest place down until the first nonzero one.
 			for(int i=smallRenderer.Length-1;i>=0;i--) {
-				if(!temp && smallRenderer[i].sprite == GetImageByValue(0)) {
+				if(!nonZeroSeen && smallRenderer[i].sprite == GetImageByValue(0)) {
 					smallRenderer[i].gameObject.SetActive(false);
 				}
 				else {
 					if(Visible) {
 						smallRenderer[i].gameObject.SetActive(true);
 					}
-					temp=true;
+					nonZeroSeen=true;
 				}
 			}
 		}

@@ -20,16 +20,16 @@ public class LimitText : DALLETROBase {
 		ShowOutLenth.max = OriginText.Length;
 		// Unscaled time keeps the reveal going while timeScale is 0.
 		ShowOutLenth.Value += Time.unscaledDeltaTime * ShowOneTextPerSecond;
-		int temp = (int)ShowOutLenth.Value;
-		string useText = OriginText.Substring(0,temp);
+		int shownLength = (int)ShowOutLenth.Value;
+		string useText = OriginText.Substring(0,shownLength);
 
-		if(CheckedIndex < temp) {
+		if(CheckedIndex < shownLength) {
 			// Each space or newline adds an extra step, so it passes without a visible pause.
-			for(int i=CheckedIndex;i<temp;i++){
+			for(int i=CheckedIndex;i<shownLength;i++){
 				if(OriginText[i] == '\n' || OriginText[i] == ' ')
 					ShowOutLenth.Value++;
 			}
-			CheckedIndex = temp;
+			CheckedIndex = shownLength;
 		}
 
 		if(useText != Shower.text) {

@@ -25,12 +25,12 @@ public class MultiMouseDown : MonoBehaviour {
 				}
 				Touch[] tc =Input.touches;
 				for(int i=0;i <Input.touchCount;i++){
-					Touch T = tc[i];
+					Touch touch = tc[i];
 					// Only touches that begin this frame count. A zero-direction raycast finds the
 					// 2D collider under the point.
-					if(T.phase == TouchPhase.Began){
-						Vector2 vector2=            Camera.main.ScreenToWorldPoint(T.position);
-						RaycastHit2D h = Physics2D.Raycast(vector2, Vector2.zero);
+					if(touch.phase == TouchPhase.Began){
+						Vector2 point = Camera.main.ScreenToWorldPoint(touch.position);
+						RaycastHit2D h = Physics2D.Raycast(point, Vector2.zero);
 						if(h)
 							h.collider.gameObject.BroadcastMessage("myMouseDown",SendMessageOptions.DontRequireReceiver);
 					}

@@ -74,7 +74,7 @@ public class TransformControl : MonoBehaviour
             Subject = transform;
         }
     }
-    Vector3 v = default(Vector3);
+    Vector3 smoothVelocity = default(Vector3);
     public float SmoothTime = 0.3f;
 
     // Update is called once per frame
@@ -188,16 +188,16 @@ public class TransformControl : MonoBehaviour
                     }
                     break;
                 case MoveType.SmoothTranslate:
-                    // SmoothDamp ignores realSpeed; SmoothTime and the velocity stored in v set
-                    // the pace.
+                    // SmoothDamp ignores realSpeed; SmoothTime and the velocity stored in
+                    // smoothVelocity set the pace.
                     realSpeed *= t.delta;
                     switch (moveDimesion)
                     {
                         case Dimension.TwoD:
-                            Subject.position = new Vector3(Mathf.SmoothDamp(Subject.position.x, Target.position.x, ref v.x, SmoothTime), Mathf.SmoothDamp(Subject.position.y, Target.position.y, ref v.y, SmoothTime), Subject.position.z);
+                            Subject.position = new Vector3(Mathf.SmoothDamp(Subject.position.x, Target.position.x, ref smoothVelocity.x, SmoothTime), Mathf.SmoothDamp(Subject.position.y, Target.position.y, ref smoothVelocity.y, SmoothTime), Subject.position.z);
                             break;
                         case Dimension.ThreeD:
-                            Subject.position = new Vector3(Mathf.SmoothDamp(Subject.position.x, Target.position.x, ref v.x, SmoothTime), Mathf.SmoothDamp(Subject.position.y, Target.position.y, ref v.y, SmoothTime), Mathf.SmoothDamp(Subject.position.z, Target.position.z, ref v.z, SmoothTime));
+                            Subject.position = new Vector3(Mathf.SmoothDamp(Subject.position.x, Target.position.x, ref smoothVelocity.x, SmoothTime), Mathf.SmoothDamp(Subject.position.y, Target.position.y, ref smoothVelocity.y, SmoothTime), Mathf.SmoothDamp(Subject.position.z, Target.position.z, ref smoothVelocity.z, SmoothTime));
                             break;
                     }
                     break;

@@ -11,9 +11,9 @@ public class sound
     {
         // Scans the scene on every call. With no listener the warning is logged, and the parenting
         // step in Play then throws.
-        AudioListener AM = Object.FindObjectOfType<AudioListener>();
-        report.WarnNull(AM);
-        return AM;
+        AudioListener listener = Object.FindObjectOfType<AudioListener>();
+        report.WarnNull(listener);
+        return listener;
     }
     //通常的用法 給聲音名稱就行
     public static AudioSource Play(string SoundName)
@@ -34,12 +34,12 @@ public class sound
     //full版
     public static AudioSource Play(AudioClip SoundName, string NameIt)
     {
-        AudioListener MainCame = FindListener();
+        AudioListener listener = FindListener();
         GameObject gameObject = new GameObject();
         gameObject.name = NameIt;
         // Parenting to the listener at local zero keeps the source on the listener wherever the
         // sound was requested.
-        gameObject.transform.parent = MainCame.gameObject.transform;
+        gameObject.transform.parent = listener.gameObject.transform;
         gameObject.transform.localPosition = Vector3.zero;
         // 新增新的物件，類型是聲音元件
         AudioSource audioSource = gameObject.AddComponent<AudioSource>();
@@ -57,10 +57,10 @@ public class sound
     /// </summary>
     public static AudioSource PlayBGM(string SoundName, string NameIt)
     {
-        AudioListener MainCame = FindListener();
+        AudioListener listener = FindListener();
         GameObject gameObject = new GameObject();
         gameObject.name = NameIt;
-        gameObject.transform.parent = MainCame.gameObject.transform;
+        gameObject.transform.parent = listener.gameObject.transform;
         gameObject.transform.localPosition = Vector3.zero;
         // 新增新的物件，類型是聲音元件
         AudioSource audioSource = gameObject.AddComponent<AudioSource>();
@@ -71,10 +71,10 @@ public class sound
     }
     public static AudioSource PlayEasy(AudioClip Sound)
     {
-        AudioListener MainCame = FindListener();
+        AudioListener listener = FindListener();
         GameObject gameObject = new GameObject();
         gameObject.name = Sound.name;
-        gameObject.transform.parent = MainCame.gameObject.transform;
+        gameObject.transform.parent = listener.gameObject.transform;
         gameObject.transform.localPosition = Vector3.zero;
         // 新增新的物件，類型是聲音元件
         AudioSource audioSource = gameObject.AddComponent<AudioSource>();
