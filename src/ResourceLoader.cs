@@ -213,7 +213,6 @@ public static class ResourceLoader
     }
 
 
-    private static System.Func<ResourceCache<WWWResult>> bj;
     public static T InTimeGet<T>(T data, System.Func<T> IfNullBeforeCreate)
     {
         if (data == null)

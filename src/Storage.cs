@@ -264,10 +264,7 @@ public static class SaveStorage
 	public static T LoadData<T>(string Name)
 	{
 		string s = LoadString(Name);
-		object o = DataConvert.StringToData<T>(s);
-		// The cast throws if the converted object is not a T.
-		T t = (T)o;
-		return t;
+		return DataConvert.StringToData<T>(s);
 	}
 	#endregion
 

@@ -134,8 +134,7 @@ public class TransformControl : MonoBehaviour
         }
         #endregion
         #region 決定最終的移動速度
-        float realSpeed;
-        realSpeed = Speed;
+        float realSpeed = Speed;
         switch (controleType)
         {
             case ControlType.PlayerInput:

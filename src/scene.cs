@@ -105,7 +105,7 @@ public class scene
     }
     public static GameObject Add(GameObject Mother)
     {
-        GameObject n_obj = (GameObject)GameObject.Instantiate(Mother);
+        GameObject n_obj = GameObject.Instantiate(Mother);
         return n_obj;
     }
     /// <summary>

@@ -35,7 +35,7 @@ public class stochastic
         // Both ends are scaled to integers, drawn inclusive, then scaled back. DotValue(0.5, 1.5)
         // draws 5000..15000 and gives steps of 0.0001. The int cast drops any finer digits of the
         // bounds.
-        float Result = (float)Value((int)(from * DotLevel), (int)(to * DotLevel)) / DotLevel;
+        float Result = Value((int)(from * DotLevel), (int)(to * DotLevel)) / DotLevel;
         return Result;
     }
 
