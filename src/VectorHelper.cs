@@ -15,9 +15,8 @@ public static class VectorHelper
 
     public static float GetZRotationAngle(Vector2 Direction)
     {
-        // 57.29578 is degrees per radian. The -90 makes up (0,1) give 0, matching
-        // GetDirectionUnit, so right (1,0) gives -90.
-        float angle = -90 + 57.29578f * Mathf.Atan2(Direction.y, Direction.x);//公式
+        // The -90 makes up (0,1) give 0, matching GetDirectionUnit, so right (1,0) gives -90.
+        float angle = -90 + Mathf.Rad2Deg * Mathf.Atan2(Direction.y, Direction.x);//公式
         return angle;
     }
     /// <summary>

@@ -154,7 +154,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI, Epsilon = float.Epsilon;
+        public const float PI = (float)Math.PI, Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
         public static float Abs(float v) { return Math.Abs(v); }
         public static float Sign(float v) { return v >= 0 ? 1 : -1; }
         public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
